@@ -80,9 +80,8 @@ public class ListViewColumnSorter : IComparer
             mx = mx.NextMatch();
             my = my.NextMatch();
         }
-        // OrderOfSort is not applied here, so a caller wanting descending order has to negate or
-        // reverse the result itself.
-        return result;
+        // Descending reverses the result; Ascending and None keep it.
+        return OrderOfSort == SortOrder.Descending ? -result : result;
     }
     /// <summary>
     /// Gets or sets the number of the column to which to apply the sorting operation (Defaults to '0').

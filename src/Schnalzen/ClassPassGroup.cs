@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.IO;
+using System.Globalization;
 using System.Xml;
 namespace Schnalzen
 {
@@ -223,9 +224,7 @@ namespace Schnalzen
             xmlTextWriter.WriteStartElement("Platteln");
             xmlTextWriter.WriteElementString("Bezeichnung", bezeichnung);
             xmlTextWriter.WriteElementString("Ort", ort);
-            // The date is written as dd.MM.yyyy but read back with DateTime.Parse under the
-            // current culture, so loading can fail or swap day and month on a machine with another
-            // date format.
+            // The date is written as dd.MM.yyyy and read back in the same format.
             xmlTextWriter.WriteElementString("Datum", datum.ToString("dd.MM.yyyy"));
             xmlTextWriter.WriteElementString("Durchgaenge", rounds.ToString());
             xmlTextWriter.WriteStartElement("Passen");
@@ -236,8 +235,7 @@ namespace Schnalzen
                 xmlTextWriter.WriteElementString("Platz", cPass.Platz.ToString());
                 xmlTextWriter.WriteElementString("Startnummer", cPass.Startnummer.ToString());
                 // Seven slots per array, 0 to 6, are written, so each score array must hold at
-                // least seven entries; Wertungen3 and Wertungen4 are read on load but never
-                // written.
+                // least seven entries.
                 for (int i = 0; i <= 6; i++)
                 {
                     // Scores are written with the current culture's decimal separator and parsed
@@ -245,6 +243,8 @@ namespace Schnalzen
                     // separator.
                     xmlTextWriter.WriteElementString("Wertung1_" + i.ToString(), cPass.Wertungen1[i].ToString());
                     xmlTextWriter.WriteElementString("Wertung2_" + i.ToString(), cPass.Wertungen2[i].ToString());
+                    xmlTextWriter.WriteElementString("Wertung3_" + i.ToString(), cPass.Wertungen3[i].ToString());
+                    xmlTextWriter.WriteElementString("Wertung4_" + i.ToString(), cPass.Wertungen4[i].ToString());
                     xmlTextWriter.WriteElementString("Pasch_" + i.ToString(), cPass.Pasch[i].ToString());
                 }
                 xmlTextWriter.WriteEndElement();
@@ -288,7 +288,7 @@ namespace Schnalzen
                                 ort = xmlTextReader.ReadString();
                             else
                                 if (xmlTextReader.Name == "Datum")
-                                    datum = DateTime.Parse(xmlTextReader.ReadString());
+                                    datum = DateTime.ParseExact(xmlTextReader.ReadString(), "dd.MM.yyyy", CultureInfo.InvariantCulture);
                                 else
                                  if (xmlTextReader.Name == "Durchgaenge")
                                     rounds = int.Parse(xmlTextReader.ReadString());
