@@ -20,7 +20,6 @@ namespace Schnalzen.Tests
             group.Passes.Add(1, ScoringTests.NewPass(1, "Pass 2", 2, 4, 6, 1));
             group.Passes.Add(2, ScoringTests.NewPass(2, "Pass 1", 3, 6, 4, 5));
             group.Passes.Add(3, ScoringTests.NewPass(3, "Pass 3", 4, 1, 1, 1));
-            group.CalcPlatz();
             group.Save(file);
             main.Show();
             main.OpenFile(file);
