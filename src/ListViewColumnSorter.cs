@@ -39,10 +39,10 @@ public class ListViewColumnSorter : IComparer
     /// <returns>The result of the comparison. "0" if equal, negative if 'x' is less than 'y' and positive if 'x' is greater than 'y'</returns>
     public int Compare(object x, object y)
     {
-        // Items with fewer subitems than the sort column count as equal to everything, so rows
-        // missing that column keep no defined order among the rest.
+        // Items with fewer subitems than the sort column sort before all others, by their number
+        // of subitems, so the order stays consistent.
         if (((ListViewItem)x).SubItems.Count - 1 < this.ColumnToSort || ((ListViewItem)y).SubItems.Count - 1 < this.ColumnToSort)
-            return 0;
+            return ((ListViewItem)x).SubItems.Count.CompareTo(((ListViewItem)y).SubItems.Count);
         string textX = ((ListViewItem)x).SubItems[ColumnToSort].Text;
         string textY = ((ListViewItem)y).SubItems[ColumnToSort].Text;
         // Each match is a run of non-digits followed by a run of digits, so "A10" splits into "A"

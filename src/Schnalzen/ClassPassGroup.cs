@@ -104,7 +104,15 @@ namespace Schnalzen
             // entities or other files.
             xmlTextReader.DtdProcessing = DtdProcessing.Ignore;
             xmlTextReader.XmlResolver = null;
-            readXML(xmlTextReader);
+            // The reader is closed even when readXML throws, so the file is not left locked.
+            try
+            {
+                readXML(xmlTextReader);
+            }
+            finally
+            {
+                xmlTextReader.Close();
+            }
             filename = file;
             return (true);
         }

@@ -3,6 +3,7 @@ namespace Schnalzen
     using System;
     using System.IO;
     using System.Windows.Forms;
+    using System.Xml;
     using Schnalzen.Properties;
 
     /// <summary>
@@ -259,9 +260,17 @@ namespace Schnalzen
         internal void OpenFile(string file)
         {
             ClassPassGroup opened = new ClassPassGroup();
-            if (!opened.Open(file))
+            try
             {
-                MessageBox.Show(this, "Die Datei " + file + " wurde nicht gefunden.", "Schnalzen", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                if (!opened.Open(file))
+                {
+                    MessageBox.Show(this, "Die Datei " + file + " wurde nicht gefunden.", "Schnalzen", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
+            }
+            catch (Exception ex) when (ex is XmlException || ex is FormatException || ex is OverflowException)
+            {
+                MessageBox.Show(this, "Die Datei " + file + " konnte nicht gelesen werden: " + ex.Message, "Schnalzen", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
             group = opened;

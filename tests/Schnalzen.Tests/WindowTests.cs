@@ -37,20 +37,26 @@ namespace Schnalzen.Tests
         /// <summary>
         /// Clicks a toolbar button; act gets the dialog that it opens, once the dialog is shown.
         /// </summary>
-        private void Click<T>(string button, Action<T> act) where T : Form
+        private void Click<T>(string button, Action<T> act) where T : Form =>
+            WhenShown(() => main.toolStrip.Items.Cast<ToolStripItem>().First(item => item.Text == button).PerformClick(), act);
+
+        /// <summary>
+        /// Runs start; act gets the first form other than the main window, once it is shown.
+        /// </summary>
+        private void WhenShown<T>(Action start, Action<T> act) where T : Form
         {
             Timer timer = new Timer();
             timer.Interval = 50;
             timer.Tick += (s, e) =>
             {
-                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault();
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(form => form != main);
                 if (dialog == null || !dialog.Visible)
                     return;
                 timer.Stop();
                 act(dialog);
             };
             timer.Start();
-            main.toolStrip.Items.Cast<ToolStripItem>().First(item => item.Text == button).PerformClick();
+            start();
             timer.Dispose();
         }
 
@@ -62,6 +68,17 @@ namespace Schnalzen.Tests
             Assert.Equal(new[] { "Startnummer", "Name", "1. Durchgang", "2. Durchgang", "3. Durchgang", "Gesamt", "Pasch" }, main.listPasses.Columns.Cast<ColumnHeader>().Select(c => c.Text));
             Assert.Equal(new[] { "Pass 10", "Pass 2", "Pass 1", "Pass 3" }, Column(main.listPasses, 1));
             Assert.Equal((50f).ToString("0.0"), Column(main.listPasses, 5)[1]);
+
+            string text = null;
+            File.WriteAllText(file, "kein XML");
+            WhenShown<Form>(() => main.OpenFile(file), message =>
+            {
+                text = message.Text;
+                message.Close();
+            });
+            Assert.Equal("Schnalzen", text);
+            Assert.Equal("Schnalzen - " + Path.GetFileName(file), main.Text);
+            Assert.Equal(4, main.listPasses.Items.Count);
         }
 
         [Fact]
