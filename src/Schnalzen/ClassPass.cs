@@ -108,19 +108,17 @@ namespace Schnalzen
         /// </summary>
         public float WertungDG1(bool isAll)
         {
-            float num = 0f;
-            float[] numArray = new float[7];
-            float[] destinationArray = numArray;
+            float[] sorted = new float[7];
             // Sorting a copy keeps Wertungen1 in entry order. A source longer than seven throws
             // here, and a shorter one leaves zeros that sort in as the lowest marks.
-            this.wertung1.CopyTo(destinationArray, 0);
-            Array.Sort<float>(destinationArray);
-            num = ((destinationArray[1] + destinationArray[2]) + destinationArray[3]) + destinationArray[4] + destinationArray[5];
+            this.wertung1.CopyTo(sorted, 0);
+            Array.Sort<float>(sorted);
+            float sum = sorted[1] + sorted[2] + sorted[3] + sorted[4] + sorted[5];
             if (isAll)
             {
-                num += destinationArray[0] + destinationArray[6];
+                sum += sorted[0] + sorted[6];
             }
-            return num;
+            return sum;
         }
 
         public float WertungDG2() => 
@@ -131,17 +129,15 @@ namespace Schnalzen
         /// </summary>
         public float WertungDG2(bool isAll)
         {
-            float num = 0f;
-            float[] numArray = new float[7];
-            float[] destinationArray = numArray;
-            this.wertung2.CopyTo(destinationArray, 0);
-            Array.Sort<float>(destinationArray);
-            num = ((destinationArray[1] + destinationArray[2]) + destinationArray[3]) + destinationArray[4] + destinationArray[5];
+            float[] sorted = new float[7];
+            this.wertung2.CopyTo(sorted, 0);
+            Array.Sort<float>(sorted);
+            float sum = sorted[1] + sorted[2] + sorted[3] + sorted[4] + sorted[5];
             if (isAll)
             {
-                num += destinationArray[0] + destinationArray[6];
+                sum += sorted[0] + sorted[6];
             }
-            return num;
+            return sum;
         }
 
         public float WertungDG3() => 
@@ -149,17 +145,15 @@ namespace Schnalzen
 
         public float WertungDG3(bool isAll)
         {
-            float num = 0f;
-            float[] numArray = new float[7];
-            float[] destinationArray = numArray;
-            this.wertung3.CopyTo(destinationArray, 0);
-            Array.Sort<float>(destinationArray);
-            num = ((destinationArray[1] + destinationArray[2]) + destinationArray[3]) + destinationArray[4] + destinationArray[5];
+            float[] sorted = new float[7];
+            this.wertung3.CopyTo(sorted, 0);
+            Array.Sort<float>(sorted);
+            float sum = sorted[1] + sorted[2] + sorted[3] + sorted[4] + sorted[5];
             if (isAll)
             {
-                num += destinationArray[0] + destinationArray[6];
+                sum += sorted[0] + sorted[6];
             }
-            return num;
+            return sum;
         }
 
         public float WertungDG4() => 
@@ -167,17 +161,15 @@ namespace Schnalzen
 
         public float WertungDG4(bool isAll)
         {
-            float num = 0f;
-            float[] numArray = new float[7];
-            float[] destinationArray = numArray;
-            this.wertung4.CopyTo(destinationArray, 0);
-            Array.Sort<float>(destinationArray);
-            num = ((destinationArray[1] + destinationArray[2]) + destinationArray[3]) + destinationArray[4] + destinationArray[5];
+            float[] sorted = new float[7];
+            this.wertung4.CopyTo(sorted, 0);
+            Array.Sort<float>(sorted);
+            float sum = sorted[1] + sorted[2] + sorted[3] + sorted[4] + sorted[5];
             if (isAll)
             {
-                num += destinationArray[0] + destinationArray[6];
+                sum += sorted[0] + sorted[6];
             }
-            return num;
+            return sum;
         }
 
         public float Wertung() => 
@@ -187,7 +179,7 @@ namespace Schnalzen
         /// Sum of the four round totals. The Pasch round is not included.
         /// </summary>
         public float Wertung(bool isAll) => 
-            (((this.WertungDG1(isAll) + this.WertungDG2(isAll)) + this.WertungDG3(isAll)) + this.WertungDG4(isAll));
+            this.WertungDG1(isAll) + this.WertungDG2(isAll) + this.WertungDG3(isAll) + this.WertungDG4(isAll);
 
         public float WertungPasch() => 
             this.WertungPasch(false);
@@ -197,17 +189,15 @@ namespace Schnalzen
         /// </summary>
         public float WertungPasch(bool isAll)
         {
-            float num = 0f;
-            float[] numArray = new float[7];
-            float[] destinationArray = numArray;
-            this.pasch.CopyTo(destinationArray, 0);
-            Array.Sort<float>(destinationArray);
-            num = ((destinationArray[1] + destinationArray[2]) + destinationArray[3]) + destinationArray[4] + destinationArray[5];
+            float[] sorted = new float[7];
+            this.pasch.CopyTo(sorted, 0);
+            Array.Sort<float>(sorted);
+            float sum = sorted[1] + sorted[2] + sorted[3] + sorted[4] + sorted[5];
             if (isAll)
             {
-                num += destinationArray[0] + destinationArray[6];
+                sum += sorted[0] + sorted[6];
             }
-            return num;
+            return sum;
         }
 
         /// <summary>
@@ -221,10 +211,10 @@ namespace Schnalzen
             get
             {
                 // Scaling by ten keeps one decimal place before "0000" rounds away the rest.
-                float num = this.WertungPasch() * 10f;
-                string str = num.ToString("0000");
-                num = this.WertungPasch(true) * 10f;
-                return (str + " " + num.ToString("0000") + " " + this.startnummer.ToString("0000"));
+                float scaled = this.WertungPasch() * 10f;
+                string key = scaled.ToString("0000");
+                scaled = this.WertungPasch(true) * 10f;
+                return (key + " " + scaled.ToString("0000") + " " + this.startnummer.ToString("0000"));
             }
         }
 
@@ -236,12 +226,12 @@ namespace Schnalzen
         {
             get
             {
-                float num = this.Wertung() * 10f;
-                string str = num.ToString("0000");
-                num = (this.WertungDG1(false) + this.WertungDG3(false)) * 10f;
-                str = str + " " + num.ToString("0000");
-                num = this.Wertung(true) * 10f;
-                return (str + " " + num.ToString("0000") + " " + this.startnummer.ToString("0000"));
+                float scaled = this.Wertung() * 10f;
+                string key = scaled.ToString("0000");
+                scaled = (this.WertungDG1(false) + this.WertungDG3(false)) * 10f;
+                key = key + " " + scaled.ToString("0000");
+                scaled = this.Wertung(true) * 10f;
+                return (key + " " + scaled.ToString("0000") + " " + this.startnummer.ToString("0000"));
             }
         }
 
