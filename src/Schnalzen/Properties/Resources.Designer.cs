@@ -92,8 +92,7 @@ namespace Schnalzen.Properties
             {
                 if (object.ReferenceEquals(resourceMan, null))
                 {
-                    ResourceManager manager = new ResourceManager("Schnalzen.Properties.Resources", typeof(Resources).Assembly);
-                    resourceMan = manager;
+                    resourceMan = new ResourceManager("Schnalzen.Properties.Resources", typeof(Resources).Assembly);
                 }
                 return resourceMan;
             }
