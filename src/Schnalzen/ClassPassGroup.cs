@@ -164,10 +164,10 @@ namespace Schnalzen
         {
             // Starting at 0 means an empty event yields 1 as its first index.
             int max = 0;
-            foreach (int cPass in Passes.Keys)
+            foreach (int id in Passes.Keys)
             {
-                if (cPass > max)
-                    max = cPass;
+                if (id > max)
+                    max = id;
             }
             max = max + 1;
             return (max);
